@@ -68,7 +68,8 @@ namespace Valtatia.FoodBank.Commands.v1
                     Suburb = _createVoucherRequest.Client.Suburb,
                     Postcode = _createVoucherRequest.Client.Postcode,
                     Email = _createVoucherRequest.Client.Email,
-                    Phone = _createVoucherRequest.Client.Phone
+                    Phone = _createVoucherRequest.Client.Phone,
+                    Indigenous = _createVoucherRequest.Client.Indigenous
                 },
                 EmergencyReliefVoucher = _createVoucherRequest.Voucher is null ? null : new EmergencyReliefVoucher
                 {

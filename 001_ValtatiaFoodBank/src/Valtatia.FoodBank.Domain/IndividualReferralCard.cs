@@ -1,0 +1,10 @@
+namespace Valtatia.FoodBank.Domain;
+
+public class IndividualReferralCard
+{
+    public int Id { get; set; }
+    public int? MonthsValid { get; set; }
+    public DateTimeOffset CreatedOn { get; set; }
+    public string CreatedBy { get; set; }
+    public VoucherRequest VoucherRequest { get; set; }
+}
