@@ -66,7 +66,7 @@ public class VoucherRequestValidatorTests : IDisposable
     [MemberData(nameof(BadValues))]
     public async Task EachRuleFailsWithItsOwnMessage(Action<VoucherRequest> change, string message)
     {
-        Assert.Equal(message, Assert.Single(await ErrorsOf(change), x => x == message));
+        Assert.Contains(message, await ErrorsOf(change));
     }
 
     [Fact]

@@ -9,7 +9,6 @@ namespace Valtatia.FoodBank.Domain.Configs
         public void Configure(EntityTypeBuilder<PickupLocation> builder)
         {
             builder.Property(x => x.Name).IsRequired(true).HasMaxLength(100);
-            builder.Property(x => x.Active).IsRequired(true);
 
             // The create job needs an active pickup location, and nothing else makes them.
             builder.HasData(new PickupLocation { Id = 1, Name = "Valtatia FoodBank", Active = true });
