@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Http.Json;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.EntityFrameworkCore;
 using Valtatia.FoodBank.Contracts.v1.DataTypes;
@@ -24,7 +25,8 @@ public class JobsTests : IDisposable
         {
             foodBankAzureContext.Database.ExecuteSqlRaw(
                 "CREATE TABLE UsersView (Id INTEGER PRIMARY KEY, UserName TEXT, Password TEXT); " +
-                "INSERT INTO UsersView (UserName, Password) VALUES ('volunteer', 'foodbank');");
+                "INSERT INTO UsersView (UserName, Password) VALUES ('volunteer', {0});",
+                new PasswordHasher<object>().HashPassword(null, "foodbank"));
         }
 
         _factory = new WebApplicationFactory<Program>().WithWebHostBuilder(builder => builder

@@ -3,11 +3,13 @@ using Valtatia.Api.Common.ResultObject;
 using Valtatia.FoodBank.Contracts.v1.Request;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using System.Net;
 using System.Security.Claims;
 using System.Threading.Tasks;
+using Valtatia.FoodBank.ExternalDomain;
 
 namespace Valtatia.FoodBank.Commands.v1
 {
@@ -46,9 +48,10 @@ namespace Valtatia.FoodBank.Commands.v1
         public async Task<ClaimsPrincipal> GetClaimsIdentity()
         {
             var user = await foodBankAzureContext.UserViews.FirstOrDefaultAsync(
-                x => x.UserName == _loginRequest.Username && x.Password == _loginRequest.Password);
+                x => x.UserName == _loginRequest.Username);
 
-            if (user != null)
+            if (user?.Password != null && _loginRequest.Password != null
+                && new PasswordHasher<UsersView>().VerifyHashedPassword(user, user.Password, _loginRequest.Password) != PasswordVerificationResult.Failed)
             {
                 return new ClaimsPrincipal(new ClaimsIdentity(new List<Claim>
                             {
