@@ -20,7 +20,7 @@ public class GetVoucherResponseQuery : IDispatchableQuery<GetVoucherResponse>
     
     public async Task<GetVoucherResponse?> DispatchAsync()
     {
-        var waitingMeal = await _foodBankContext.VoucherRequests
+        var voucherRequest = await _foodBankContext.VoucherRequests
             .Include(x => x.Assessor)
             .Include(x => x.EmergencyReliefVoucher)
             .Include(x => x.IndividualReferralCard)
@@ -28,10 +28,10 @@ public class GetVoucherResponseQuery : IDispatchableQuery<GetVoucherResponse>
             .Include(x => x.PickupLocation)
             .FirstOrDefaultAsync(x => x.Id == _id);
             
-        if (waitingMeal == null)
+        if (voucherRequest == null)
             return null;
 
-        return GetResponse(waitingMeal);
+        return GetResponse(voucherRequest);
     }
 
     private GetVoucherResponse GetResponse(VoucherRequest voucherRequest)
