@@ -33,19 +33,19 @@ namespace Valtatia.FoodBank.Commands.v1
 
         public async Task<CommandResult> DispatchAsync()
         {
-            ClaimsPrincipal claimsIdentity = await GetClaimsIdentity();
+            ClaimsPrincipal claimsPrincipal = await GetClaimsPrincipal();
 
-            if (claimsIdentity == null)
+            if (claimsPrincipal == null)
             {
                 return CommandResult.Fail(new RequestError("Unauthorised", HttpStatusCode.Unauthorized));
             }
 
-            await _httpContext.SignInAsync("Cookies", claimsIdentity);
+            await _httpContext.SignInAsync("Cookies", claimsPrincipal);
 
             return CommandResult.Ok();
         }
 
-        public async Task<ClaimsPrincipal> GetClaimsIdentity()
+        public async Task<ClaimsPrincipal> GetClaimsPrincipal()
         {
             var user = await foodBankAzureContext.UserViews.FirstOrDefaultAsync(
                 x => x.UserName == _loginRequest.Username);
