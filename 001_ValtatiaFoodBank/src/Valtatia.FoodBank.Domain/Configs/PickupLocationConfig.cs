@@ -10,7 +10,7 @@ namespace Valtatia.FoodBank.Domain.Configs
         {
             builder.Property(x => x.Name).IsRequired(true).HasMaxLength(100);
 
-            // The create job needs an active pickup location, and nothing else makes them.
+            // Creating a voucher request needs an active pickup location, and nothing else makes them.
             builder.HasData(new PickupLocation { Id = 1, Name = "Valtatia FoodBank", Active = true });
         }
     }

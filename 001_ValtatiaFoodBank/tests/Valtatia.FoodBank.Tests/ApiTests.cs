@@ -11,14 +11,14 @@ using Xunit;
 
 namespace Valtatia.FoodBank.Tests;
 
-// The four jobs through HTTP on the real Program, over SQLite files through the SQL Server stand-in.
-public class JobsTests : IDisposable
+// Log in, log out, create and read a voucher request through HTTP on the real Program, over SQLite files through the SQL Server stand-in.
+public class ApiTests : IDisposable
 {
     private readonly string _folder = Directory.CreateTempSubdirectory().FullName;
     private readonly WebApplicationFactory<Program> _factory;
     private readonly HttpClient _client;
 
-    public JobsTests()
+    public ApiTests()
     {
         var usersConnection = $"Data Source={Path.Combine(_folder, "users.db")}";
         using (var foodBankAzureContext = new FoodBankAzureContext(usersConnection))
